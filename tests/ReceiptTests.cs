@@ -22,7 +22,8 @@ namespace wellaLin.Tests
 
         static void Row(string query, string com, string port, string speed)
         {
-            using (var con = new MySqlConnection(Environment.GetEnvironmentVariable("KIOSK_DB")))
+            // Not pooled, so that myCon never gets a connection already switched to the database.
+            using (var con = new MySqlConnection(Environment.GetEnvironmentVariable("KIOSK_DB") + ";Pooling=false"))
             {
                 con.Open();
                 con.ChangeDatabase(Environment.GetEnvironmentVariable("KIOSK_DBDIR"));
