@@ -48,8 +48,8 @@ namespace wellaLin
             port1.Encoding = System.Text.Encoding.GetEncoding(949);
             port1.BaudRate = PortSpeed;
 
-            // An exception inside either case, including a data value with no "_", is caught,
-            // shown in a message box and turned into a false return.
+            // An exception inside either case, including a data value with no "_", is caught: the
+            // port is closed, and the error is shown in a message box and turned into a false return.
             switch (CodeGubun)
             {
                 case "Barcode":
@@ -63,6 +63,7 @@ namespace wellaLin
                     }
                     catch (Exception ex)
                     {
+                        port1.Close();
                         Msg(ex.Message, MessageBoxButtons.OK, MsgBoxStyle.Exclamation);
                         rtnBool = false;
                     }
@@ -79,6 +80,7 @@ namespace wellaLin
                     }
                     catch (Exception ex)
                     {
+                        port1.Close();
                         Msg(ex.Message, MessageBoxButtons.OK, MsgBoxStyle.Exclamation);
                         rtnBool = false;
                     }
@@ -264,8 +266,8 @@ namespace wellaLin
 
                 try
                 {
-                    // If the open fails, or any write fails, the error is reported through the
-                    // message box and the method returns false.
+                    // If the open fails, or any write fails, the port is closed, the error is
+                    // reported through the message box and the method returns false.
                     port.Open();
 
                     YoungsuCancelPrt(port, SangHo, SaupNo, DaePyo, HosPhone, HosAddress, CardNm, CardNo, PayYmd, HalBu, CardPay, Tax, AllPay, AuthNumber);
@@ -276,6 +278,7 @@ namespace wellaLin
                 }
                 catch (Exception ex)
                 {
+                    port.Close();
                     Msg(ex.Message, MessageBoxButtons.OK, MsgBoxStyle.Exclamation);
                     rtnBool = false;
                 }
@@ -361,6 +364,7 @@ namespace wellaLin
                 }
                 catch (Exception ex)
                 {
+                    port.Close();
                     Msg(ex.Message, MessageBoxButtons.OK, MsgBoxStyle.Exclamation);
                     rtnBool = false;
                 }

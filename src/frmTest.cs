@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using static cspModCommon.modCommon;
 
 namespace wellaLin
 {
@@ -39,15 +40,26 @@ namespace wellaLin
 
             SER_bc1.Open();
 
-            clsRoll.YoungsuPrt(SER_bc1, "클릭", "000-00-00000", "홍길동", "000-000-0000", "서울 중구 예시로 1 예시빌딩 1층", "우리은행", "1111-2222-3333-4444", "10,000", "일시불", "10,000", "0", "10,000", "75736884");
-
-
-            SER_bc1.Close();
+            try
+            {
+                clsRoll.YoungsuPrt(SER_bc1, "클릭", "000-00-00000", "홍길동", "000-000-0000", "서울 중구 예시로 1 예시빌딩 1층", "우리은행", "1111-2222-3333-4444", "10,000", "일시불", "10,000", "0", "10,000", "75736884");
+            }
+            finally
+            {
+                SER_bc1.Close();
+            }
         }
 
         private void ButtonX1_Click(object sender, EventArgs e)
         {
-            Send();
+            try
+            {
+                Send();
+            }
+            catch (Exception ex)
+            {
+                Msg(ex.Message, MessageBoxButtons.OK, MsgBoxStyle.Exclamation);
+            }
         }
 
         private void frmTest_Load(object sender, EventArgs e)

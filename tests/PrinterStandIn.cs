@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -46,6 +47,19 @@ namespace wellaLin.Tests
             }
             return Encoding.GetEncoding(949).GetString(File.ReadAllBytes(file));
         }
+
+        [DllImport("libc")]
+        static extern int readlink(string path, byte[] buffer, int size);
+
+        static string Target(string link)
+        {
+            var buffer = new byte[256];
+            int length = readlink(link, buffer, buffer.Length);
+            return length < 0 ? "" : Encoding.UTF8.GetString(buffer, 0, length);
+        }
+
+        /// <summary>How many of this process's file descriptors are still open on the stand-in's terminal.</summary>
+        public int HeldOpen() => Directory.GetFiles("/proc/self/fd").Count(fd => Target(fd) == Target(Port));
 
         public void Dispose()
         {

@@ -47,8 +47,13 @@ namespace wellaLin.Tests
                 // An unknown kind opens no port (a missing one would show a message) and says nothing.
                 Assert.Equal(0, PrinterStandIn.BoxesClosed(() => result = prt.PrintQrBarCode("barcode", "A123_987654", "no-such-port", 9600, "", "")));
                 Assert.False(result);
+                // Data with no "_" fails after the port is open; the port must be closed again.
                 Assert.Equal(1, PrinterStandIn.BoxesClosed(() => result = prt.PrintQrBarCode("Barcode", "A123987654", printer.Port, 9600, "", "")));
                 Assert.False(result);
+                Assert.Equal(0, printer.HeldOpen());
+                Assert.Equal(1, PrinterStandIn.BoxesClosed(() => result = prt.PrintQrBarCode("QRcode", "A123987654", printer.Port, 9600, "", "")));
+                Assert.False(result);
+                Assert.Equal(0, printer.HeldOpen());
                 Assert.Equal(1, PrinterStandIn.BoxesClosed(() => result = prt.PrintQrBarCode("QRcode", "A123_987654", "no-such-port", 9600, "", "")));
                 Assert.False(result);
             }
@@ -67,6 +72,8 @@ namespace wellaLin.Tests
                     var speeds = (ComboBox)frm.Controls["cmb02"];
                     Assert.Equal(new object[] { "", "COM1", "COM2", "COM3", "COM4" }, ports.Items.Cast<object>());
                     Assert.Equal(new object[] { "9600", "19200", "38400", "115200" }, speeds.Items.Cast<object>());
+                    // With no port picked, the click shows the error instead of ending the program.
+                    Assert.Equal(1, PrinterStandIn.BoxesClosed(() => ((Button)frm.Controls["ButtonX1"]).PerformClick()));
                     ports.SelectedItem = "COM4";
                     speeds.SelectedItem = "9600";
                     ((Button)frm.Controls["ButtonX1"]).PerformClick();
