@@ -91,15 +91,13 @@ namespace wellaLin
 
         // - bar code 101 - CODE 128 코드 인쇄
 
-        public void BarCodePrint(SerialPort SerialPort, string data,
+        public void BarCodePrint(SerialPort port, string data,
                                  string jMent01, string jMent02, string jMent03)
         {
             // The data is split on "_". The part before it becomes the bracketed header and the
             // part after it is the code. For example, "A123_987654" prints "[A123]" and encodes
             // "987654". With no "_" present, temp[1] throws.
             string[] temp = Microsoft.VisualBasic.Strings.Split(data, "_");
-
-            SerialPort port = SerialPort;
 
             // Centres the slip and enlarges the header. The size is reset before the barcode, so
             // the human-readable lines print at normal size.
@@ -137,7 +135,7 @@ namespace wellaLin
 
         // - QR Code 617 - QRCODE 출력
 
-        public void QRCodePrint(SerialPort serialPort, string data, string jMent01, string jMent02, string jMent03)
+        public void QRCodePrint(SerialPort port, string data, string jMent01, string jMent02, string jMent03)
         {
             // This uses the same "header_code" layout as the barcode slip. Only temp[1] goes into
             // the QR symbol.
@@ -147,7 +145,6 @@ namespace wellaLin
             // "987654" gives Chr(6). The length must be taken from the same string that is written
             // after the tab.
             int nLength = temp[1].ToString().Length;
-            SerialPort port = serialPort;
 
             port.Write(ESC + "a" + "\u0001");
             port.Write(GS + "!" + "\u0010");
@@ -377,13 +374,11 @@ namespace wellaLin
             return rtnBool;
         }
 
-        public void YoungsuPrt(SerialPort SerialPort, string SangHo, string SaupNo, string DaePyo,
+        public void YoungsuPrt(SerialPort port, string SangHo, string SaupNo, string DaePyo,
                                string HosPhone, string HosAddress, string CardNm,
                                string CardNo, string PayYmd, string HalBu,
                                string CardPay, string Tax, string AllPay, string AuthNumber)
         {
-            SerialPort port = SerialPort;
-
             // Left alignment is set first, because a previous slip may have left the printer
             // centred.
             port.Write(ESC + "a" + "\0");
@@ -421,13 +416,11 @@ namespace wellaLin
             port.Write(ESC + "a" + "\0");
         }
 
-        public void YoungsuCancelPrt(SerialPort SerialPort, string SangHo, string SaupNo, string DaePyo,
+        public void YoungsuCancelPrt(SerialPort port, string SangHo, string SaupNo, string DaePyo,
                                      string HosPhone, string HosAddress, string CardNm,
                                      string CardNo, string PayYmd, string HalBu,
                                      string CardPay, string Tax, string AllPay, string AuthNumber)
         {
-            SerialPort port = SerialPort;
-
             port.Write(ESC + "a" + "\0");
 
             port.Write("[고 객 용]" + "\n");
