@@ -144,7 +144,7 @@ namespace wellaLin
             // The payload length is sent as a single character ahead of the data. For example,
             // "987654" gives Chr(6). The length must be taken from the same string that is written
             // after the tab.
-            int nLength = temp[1].ToString().Length;
+            int nLength = temp[1].Length;
 
             port.Write(ESC + "a" + "\u0001");
             port.Write(GS + "!" + "\u0010");
@@ -240,7 +240,7 @@ namespace wellaLin
                     // A blank speed defaults to 9600. Otherwise Val reads the leading number, so
                     // "9600 bps" gives 9600.
                     if ((strRet.Rows[0]["KioskJportSpeed"] + "").Trim() != "")
-                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["KioskJportSpeed"] + "").Trim() + "")));
+                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["KioskJportSpeed"] + "").Trim())));
                     else
                         port.BaudRate = 9600;
                 }
@@ -248,7 +248,7 @@ namespace wellaLin
                 {
                     port.PortName = Convert.ToString(strRet.Rows[0]["kib_etc1"]);
                     if ((strRet.Rows[0]["kib_etc4"] + "").Trim() != "")
-                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["kib_etc4"] + "").Trim() + "")));
+                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["kib_etc4"] + "").Trim())));
                     else
                         port.BaudRate = 9600;
                 }
@@ -330,7 +330,7 @@ namespace wellaLin
                     // becomes "COM3".
                     port.PortName = "COM" + strRet.Rows[0]["KioskJprinterPort"];
                     if ((strRet.Rows[0]["KioskJportSpeed"] + "").Trim() != "")
-                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["KioskJportSpeed"] + "").Trim() + "")));
+                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["KioskJportSpeed"] + "").Trim())));
                     else
                         port.BaudRate = 9600;
                 }
@@ -338,7 +338,7 @@ namespace wellaLin
                 {
                     port.PortName = Convert.ToString(strRet.Rows[0]["kib_etc1"]);
                     if ((strRet.Rows[0]["kib_etc4"] + "").Trim() != "")
-                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["kib_etc4"] + "").Trim() + "")));
+                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["kib_etc4"] + "").Trim())));
                     else
                         port.BaudRate = 9600;
                 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
@@ -36,7 +35,7 @@ namespace wellaLin
             SER_bc1.Handshake = Handshake.RequestToSend;                                    // 핸드쉐이크...
             SER_bc1.RtsEnable = true;                                                       // RTS...
             SER_bc1.Encoding = Encoding.GetEncoding(949);
-            SER_bc1.BaudRate = checked((int)Math.Round(Conversion.Val(RuntimeHelpers.GetObjectValue(cmb02.SelectedItem))));
+            SER_bc1.BaudRate = checked((int)Math.Round(Conversion.Val(cmb02.SelectedItem)));
 
             SER_bc1.Open();
 
