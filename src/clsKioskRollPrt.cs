@@ -212,7 +212,7 @@ namespace wellaLin
             if (port.IsOpen) port.Close();
 
             string strQry;
-            DataTable strRet;
+            DataTable dtRet;
 
             // weGubun true reads the kiosk table, where the port is stored as a number and gets
             // "COM" prepended. False reads kioskibwon, where kib_etc1 already holds the full port
@@ -222,33 +222,33 @@ namespace wellaLin
                 // The computer name is escaped before it is inserted into the SQL text. A name
                 // that is missing or empty falls back to this machine's name.
                 strQry = string.Format(" SELECT KioskJprinterPort, KioskJportSpeed FROM kiosk WHERE KioskCOM = '{0}'", MySqlHelper.EscapeString(ComName));
-                strRet = My_SELECT(myCon, strQry, WSREC.DBDir);
+                dtRet = My_SELECT(myCon, strQry, WSREC.DBDir);
             }
             else
             {
                 strQry = string.Format(" SELECT kib_etc1, kib_etc4 FROM kioskibwon WHERE kib_com = '{0}'", MySqlHelper.EscapeString(ComName));
-                strRet = My_SELECT(myCon, strQry, WSREC.DBDir);
+                dtRet = My_SELECT(myCon, strQry, WSREC.DBDir);
             }
 
             // Only the first matching row is used. When no row matches, the user sees a message
             // and the method returns false without touching the port.
-            if (strRet.Rows.Count != 0)
+            if (dtRet.Rows.Count != 0)
             {
                 if (weGubun)
                 {
-                    port.PortName = "COM" + strRet.Rows[0]["KioskJprinterPort"];
+                    port.PortName = "COM" + dtRet.Rows[0]["KioskJprinterPort"];
                     // A blank speed defaults to 9600. Otherwise Val reads the leading number, so
                     // "9600 bps" gives 9600.
-                    if ((strRet.Rows[0]["KioskJportSpeed"] + "").Trim() != "")
-                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["KioskJportSpeed"] + "").Trim())));
+                    if ((dtRet.Rows[0]["KioskJportSpeed"] + "").Trim() != "")
+                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((dtRet.Rows[0]["KioskJportSpeed"] + "").Trim())));
                     else
                         port.BaudRate = 9600;
                 }
                 else
                 {
-                    port.PortName = Convert.ToString(strRet.Rows[0]["kib_etc1"]);
-                    if ((strRet.Rows[0]["kib_etc4"] + "").Trim() != "")
-                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["kib_etc4"] + "").Trim())));
+                    port.PortName = Convert.ToString(dtRet.Rows[0]["kib_etc1"]);
+                    if ((dtRet.Rows[0]["kib_etc4"] + "").Trim() != "")
+                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((dtRet.Rows[0]["kib_etc4"] + "").Trim())));
                     else
                         port.BaudRate = 9600;
                 }
@@ -309,36 +309,36 @@ namespace wellaLin
             if (port.IsOpen) port.Close();
 
             string strQry;
-            DataTable strRet;
+            DataTable dtRet;
 
             if (weGubun)
             {
                 strQry = string.Format(" SELECT KioskJprinterPort, KioskJportSpeed FROM kiosk WHERE KioskCOM = '{0}'", MySqlHelper.EscapeString(ComName));
-                strRet = My_SELECT(myCon, strQry, WSREC.DBDir);
+                dtRet = My_SELECT(myCon, strQry, WSREC.DBDir);
             }
             else
             {
                 strQry = string.Format(" SELECT kib_etc1, kib_etc4 FROM kioskibwon WHERE kib_com = '{0}'", MySqlHelper.EscapeString(ComName));
-                strRet = My_SELECT(myCon, strQry, WSREC.DBDir);
+                dtRet = My_SELECT(myCon, strQry, WSREC.DBDir);
             }
 
-            if (strRet.Rows.Count != 0)
+            if (dtRet.Rows.Count != 0)
             {
                 if (weGubun)
                 {
                     // The port number from the kiosk table is appended to "COM". For example, 3
                     // becomes "COM3".
-                    port.PortName = "COM" + strRet.Rows[0]["KioskJprinterPort"];
-                    if ((strRet.Rows[0]["KioskJportSpeed"] + "").Trim() != "")
-                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["KioskJportSpeed"] + "").Trim())));
+                    port.PortName = "COM" + dtRet.Rows[0]["KioskJprinterPort"];
+                    if ((dtRet.Rows[0]["KioskJportSpeed"] + "").Trim() != "")
+                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((dtRet.Rows[0]["KioskJportSpeed"] + "").Trim())));
                     else
                         port.BaudRate = 9600;
                 }
                 else
                 {
-                    port.PortName = Convert.ToString(strRet.Rows[0]["kib_etc1"]);
-                    if ((strRet.Rows[0]["kib_etc4"] + "").Trim() != "")
-                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((strRet.Rows[0]["kib_etc4"] + "").Trim())));
+                    port.PortName = Convert.ToString(dtRet.Rows[0]["kib_etc1"]);
+                    if ((dtRet.Rows[0]["kib_etc4"] + "").Trim() != "")
+                        port.BaudRate = Convert.ToInt32(Math.Round(Microsoft.VisualBasic.Conversion.Val((dtRet.Rows[0]["kib_etc4"] + "").Trim())));
                     else
                         port.BaudRate = 9600;
                 }
